@@ -1,0 +1,48 @@
+using System;
+using Boo.Lang.Runtime;
+using pumpkin.display;
+using UnityEngine;
+
+[Serializable]
+public class PlayerMotionTween : MonoBehaviour
+{
+    private MovieClip mc1;
+
+    private Vector3 originalScale;
+
+    private int jumpFrame;
+
+    private int fallFrame;
+
+    public virtual void Start()
+    {
+        this.mc1 = ((MovieClipBehaviour) GameObject.Find("_Player/Swf").GetComponent(typeof(MovieClipBehaviour))).movieClip;
+        // The starting scale is stored once so that repeated shrinking never compounds.
+        this.originalScale = new Vector3(base.transform.localScale.x, base.transform.localScale.y, base.transform.localScale.z);
+        print(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("ScaleX:", (float) base.transform.localScale.x), "\nScaleY:"), (float) base.transform.localScale.y), "\nScaleZ:"), (float) base.transform.localScale.z));
+    }
+
+    public virtual void Update()
+    {
+        // The sprite is narrowed to 80% of its starting width only while the clip is on frames 12
+        // to 18 inclusive, and restored otherwise.
+        if ((12 <= this.mc1.currentFrame) && (this.mc1.currentFrame <= 0x12))
+        {
+            float shrunkX = this.originalScale.x * 0.8f;
+            Vector3 localScale = base.transform.localScale;
+            localScale.x = shrunkX;
+            base.transform.localScale = localScale;
+        }
+        else
+        {
+            float x = this.originalScale.x;
+            Vector3 restoredScale = base.transform.localScale;
+            restoredScale.x = x;
+            base.transform.localScale = restoredScale;
+        }
+    }
+
+    public virtual void Main()
+    {
+    }
+}
