@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Boo.Lang.Runtime;
+using pumpkin.display;
 using UnityEngine;
 using UnityScript.Lang;
 
