@@ -72,8 +72,27 @@ public class ClimberTests
 		Assert.Equal(2 * levels.Keys.Count(l => l * 480 > 20000 - 960), Named("Enemy").Length);
 	}
 
+	void PlayToResult (int score)
+	{
+		host.Run("press ButtonStateHome");
+		StartRun();
+		Until(host, () => Dconf.score == score || Dconf.playerAction == "Dead", tapEvery: 15);
+		Until(host, () => Dconf.window == "Result");
+	}
+
 	[Fact]
-	public void FallingKillsWithoutScoreAndTheResultShowsTheOldBest ()
+	public void ResultShowsTheNewBestOnlyWhenTheScoreBeatsTheBest ()
+	{
+		PlayToResult(1);
+		Assert.Equal((1, 1), (Dconf.score, Dconf.isNewBest));
+		PlayToResult(1);
+		Assert.Equal((1, 0), (Dconf.score, Dconf.isNewBest));
+		Assert.Equal(new Vector3(0, 190, 0), GameObject.Find("LabelBestScore").transform.localPosition);
+		Assert.Equal(new Vector3(0, 1900, 0), GameObject.Find("LabelNewBestScore").transform.localPosition);
+	}
+
+	[Fact]
+	public void FallingMoreThan480BelowTheCameraKills ()
 	{
 		StartRun();
 		host.Run("tap");
@@ -85,15 +104,11 @@ public class ClimberTests
 			return false;
 		});
 		Assert.InRange(lastGap, 440, 480);
-		Assert.Single(Named("Monster"));
 		Assert.Equal(Position("_Player").y - 1920, Position("Monster").y);
 		host.Run("wait 3");
 		Assert.NotEqual(0, Position("_Player").x);
-
 		Until(host, () => Dconf.window == "Result");
-		Assert.Equal(0, Dconf.isNewBest);
-		Assert.Equal(new Vector3(0, 190, 0), GameObject.Find("LabelBestScore").transform.localPosition);
-		Assert.Equal(new Vector3(0, 1900, 0), GameObject.Find("LabelNewBestScore").transform.localPosition);
+		Assert.Single(Named("Monster"));
 		Dconf.ChangeWindow("Help");
 		host.Run("wait 1");
 		Assert.Empty(Named("Monster"));
@@ -104,6 +119,9 @@ public class ClimberTests
 	{
 		host.Run("wait 20");
 		Assert.Equal(0, Position("Earth").y);
+		StartRun();
+		host.Run("wait 15");
+		Assert.Single(Named("Earth"));
 		GameObject.Find("_Player").transform.position = new Vector3(0, 319, 0);
 		host.Run("wait 1");
 		Assert.Single(Named("Earth"));
@@ -176,8 +194,9 @@ public class ClimberTests
 		string share = PressAndRunAFrame("ButtonStateNativeShare");
 		Assert.Contains("native share: screenshot\n", share);
 		Assert.DoesNotContain("leaderboard", share);
-		string walls = PressAndRunAFrame("ButtonStateRecommendGame");
-		Assert.Single(new[] { "gamefeat: show wall", "applipromotion: show wall" }, walls.Contains);
+		string[] walls = { "gamefeat: show wall", "applipromotion: show wall" };
+		string[] shown = Enumerable.Range(0, 6).Select(_ => walls.Single(PressAndRunAFrame("ButtonStateRecommendGame").Contains)).ToArray();
+		Assert.Equal(walls, shown.Distinct().OrderByDescending(w => w));
 		Assert.Contains("Application.OpenURL: https://play.google.com/store/search?q=Example%20Studio\n", PressAndRunAFrame("ButtonStateMoreGame"));
 
 		host.Run("click ButtonChangeFPS");
