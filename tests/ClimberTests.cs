@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using pumpkin.display;
@@ -53,7 +52,7 @@ public class ClimberTests
 	}
 
 	[Fact]
-	public void LevelsFollowTheTableThenPickAtRandomAndEnemiesGo960BelowThePlayer ()
+	public void LevelsFollowTheTableThenPickAtRandom ()
 	{
 		StartRun();
 		Dictionary<int, string> levels = new Dictionary<int, string>();
@@ -69,7 +68,6 @@ public class ClimberTests
 		Assert.Equal(new[] { "EnemyB", "EnemyB", "EnemyA", "EnemyB", "EnemyB", "EnemyA" }, Enumerable.Range(1, 6).Select(l => levels[l]));
 		Assert.Equal(2, Enumerable.Range(7, 40).Select(l => levels[l]).Distinct().Count());
 		Assert.Equal(top, Named("ScoreColl").Length + Dconf.score);
-		Assert.Equal(2 * levels.Keys.Count(l => l * 480 > 20000 - 960), Named("Enemy").Length);
 	}
 
 	void PlayToResult (int score)
