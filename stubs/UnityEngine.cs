@@ -411,7 +411,7 @@ namespace UnityEngine
 				List<Collider> touching = new List<Collider>();
 				foreach (Collider other in colliders)
 				{
-					if (other == own || !other || !own.Overlaps(other)) continue;
+					if (other == own || !own.Overlaps(other)) continue;
 					touching.Add(other);
 					bool trigger = own.isTrigger || other.isTrigger;
 					float top = other.transform.position.y + other.half.y;
