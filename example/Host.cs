@@ -30,7 +30,6 @@ public class Host
 	{
 		string[] words = command.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 		string argument = words.Length > 1 ? words[1] : "";
-		GameObject target = GameObject.Find(argument);
 		switch (words.FirstOrDefault())
 		{
 		case "tap":
@@ -41,16 +40,16 @@ public class Host
 		case "wait" when int.TryParse(argument, out int frames):
 			for (int i = 0; i < frames; i++) Engine.Frame();
 			break;
-		case "press" when target:
-			target.SendMessage("OnPress", true);
-			target.SendMessage("OnPress", false);
-			break;
-		case "click" when target:
-			target.SendMessage("OnMouseDown");
-			break;
 		case "press":
 		case "click":
-			Console.WriteLine("no active object named '" + argument + "'");
+			GameObject target = GameObject.Find(argument);
+			if (!target) Console.WriteLine("no active object named '" + argument + "'");
+			else if (words[0] == "click") target.SendMessage("OnMouseDown");
+			else
+			{
+				target.SendMessage("OnPress", true);
+				target.SendMessage("OnPress", false);
+			}
 			break;
 		default:
 			Console.WriteLine("unknown command '" + command + "': tap, wait N, press NAME, click NAME");
