@@ -469,11 +469,9 @@ namespace UnityEngine
 
 		public static void Frame ()
 		{
-			StartPending();
-			foreach (MonoBehaviour b in Live<MonoBehaviour>()) if (b.gameObject.activeInHierarchy) Send(b, "FixedUpdate");
+			Broadcast("FixedUpdate");
 			Physics.Simulate(Time.deltaTime);
-			StartPending();
-			foreach (MonoBehaviour b in Live<MonoBehaviour>()) if (b.gameObject.activeInHierarchy) Send(b, "Update");
+			Broadcast("Update");
 			while (destroyQueue.Count > 0)
 			{
 				GameObject o = destroyQueue[0];
@@ -492,7 +490,8 @@ namespace UnityEngine
 
 		internal static List<T> Live<T> () where T : Component => objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<T>()).ToList();
 
-		static void StartPending ()
+		/// <summary>Start to the scripts not yet started, then the message to each script still active.</summary>
+		static void Broadcast (string message)
 		{
 			foreach (MonoBehaviour b in Live<MonoBehaviour>())
 			{
@@ -500,6 +499,7 @@ namespace UnityEngine
 				b.started = true;
 				Send(b, "Start");
 			}
+			foreach (MonoBehaviour b in Live<MonoBehaviour>()) if (b.gameObject.activeInHierarchy) Send(b, message);
 		}
 
 		internal static void Enable (MonoBehaviour b)
