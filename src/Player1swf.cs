@@ -135,9 +135,8 @@ public class Player1swf : MonoBehaviour
             {
                 Dconf.playerAction = "Default";
             }
-            // Landing on a cloud sets the jump count to 40, well above the 4 given by Start, so
-            // the air-jump limit applies only until the first landing.
-            this.jumpCount = 40;
+            // Landing on a cloud gives back the 4 jumps that Start gives.
+            this.jumpCount = 4;
         }
     }
 

@@ -15,7 +15,7 @@ public class RunnerTests
 		Assert.Equal(45, Named("Kumo").Length);
 		Until(host, () => Dconf.playerAction == "Default");
 		Assert.Equal(-121 + 40, Position("_Player1").y);
-		Assert.Equal(40, Runner.jumpCount);
+		Assert.Equal(4, Runner.jumpCount);
 		host.Run("wait 1");
 		Assert.Equal("run", Dconf.mc_player1.currentLabel);
 		Assert.Equal(Position("_Player1") + new Vector3(200, 0, 0), Position("Main Camera"));
@@ -40,7 +40,7 @@ public class RunnerTests
 	}
 
 	[Fact]
-	public void JumpsAreLimitedToFourUntilTheFirstLandingAndFortyAfter ()
+	public void JumpsAreLimitedToFourAndComeBackOnEachLanding ()
 	{
 		string log = Logged(() => { for (int tap = 0; tap < 5; tap++) host.Run("tap"); });
 		Assert.Equal(4, log.Split("Button2").Length - 1);
@@ -49,8 +49,7 @@ public class RunnerTests
 		Assert.True(Position("_Player1").y > 100);
 		Assert.Equal(100, Position("Main Camera").y);
 		Until(host, () => Dconf.playerAction == "Default");
-		Assert.Equal(40, Runner.jumpCount);
-		host.Run("tap");
-		Assert.Equal(39, Runner.jumpCount);
+		log = Logged(() => { for (int tap = 0; tap < 5; tap++) host.Run("tap"); });
+		Assert.Equal(4, log.Split("Button2").Length - 1);
 	}
 }
