@@ -9,6 +9,8 @@ public class RunnerTests
 
 	Player1swf Runner => Get<Player1swf>("_Player1");
 
+	int JumpsOfFiveTaps () => Logged(() => { for (int tap = 0; tap < 5; tap++) host.Run("tap"); }).Split("Button2").Length - 1;
+
 	[Fact]
 	public void RunnerLandsRunsJumpsAndMeetsCloudsAndBirdsAhead ()
 	{
@@ -42,14 +44,12 @@ public class RunnerTests
 	[Fact]
 	public void JumpsAreLimitedToFourAndComeBackOnEachLanding ()
 	{
-		string log = Logged(() => { for (int tap = 0; tap < 5; tap++) host.Run("tap"); });
-		Assert.Equal(4, log.Split("Button2").Length - 1);
+		Assert.Equal(4, JumpsOfFiveTaps());
 		Assert.Equal(0, Runner.jumpCount);
 		Until(host, () => Runner.rigidbody.velocity.y < 0);
 		Assert.True(Position("_Player1").y > 100);
 		Assert.Equal(100, Position("Main Camera").y);
 		Until(host, () => Dconf.playerAction == "Default");
-		log = Logged(() => { for (int tap = 0; tap < 5; tap++) host.Run("tap"); });
-		Assert.Equal(4, log.Split("Button2").Length - 1);
+		Assert.Equal(4, JumpsOfFiveTaps());
 	}
 }
