@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
-using Boo.Lang.Runtime;
 using pumpkin.display;
 using UnityEngine;
-using UnityScript.Lang;
 
 [Serializable]
 public class Player1swf : MonoBehaviour
@@ -160,7 +158,7 @@ public class Player1swf : MonoBehaviour
 
     public virtual void Update()
     {
-        Dconf.ZDebugText.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition("|rx:", (float) base.rigidbody.velocity.x), RuntimeServices.op_Addition("\n|ry:", (float) base.rigidbody.velocity.y));
+        Dconf.ZDebugText.text = "|rx:" + base.rigidbody.velocity.x + "\n|ry:" + base.rigidbody.velocity.y;
         float cameraX = base.transform.position.x + this.cameraPlayerPX;
         Vector3 cameraPosition = Camera.main.transform.position;
         cameraPosition.x = cameraX;
@@ -344,7 +342,7 @@ public class Player1swf : MonoBehaviour
         // so "jump_end" replays "jump".
         if (Dconf.mc_player1.currentLabel.IndexOf("_end") >= 0)
         {
-            Dconf.mc_player1.gotoAndPlay(Dconf.mc_player1.currentLabel.Substring(0, UnityBuiltins.parseInt(Dconf.mc_player1.currentLabel.Length - 4)));
+            Dconf.mc_player1.gotoAndPlay(Dconf.mc_player1.currentLabel.Substring(0, Dconf.mc_player1.currentLabel.Length - 4));
         }
         if ((Dconf.playerAction == "Default") && (Dconf.mc_player1.currentLabel != "run"))
         {

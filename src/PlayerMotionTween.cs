@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using pumpkin.display;
 using UnityEngine;
 
@@ -19,7 +18,7 @@ public class PlayerMotionTween : MonoBehaviour
         this.mc1 = ((MovieClipBehaviour) GameObject.Find("_Player/Swf").GetComponent(typeof(MovieClipBehaviour))).movieClip;
         // The starting scale is stored once so that repeated shrinking never compounds.
         this.originalScale = new Vector3(base.transform.localScale.x, base.transform.localScale.y, base.transform.localScale.z);
-        print(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("ScaleX:", (float) base.transform.localScale.x), "\nScaleY:"), (float) base.transform.localScale.y), "\nScaleZ:"), (float) base.transform.localScale.z));
+        print("ScaleX:" + base.transform.localScale.x + "\nScaleY:" + base.transform.localScale.y + "\nScaleZ:" + base.transform.localScale.z);
     }
 
     public virtual void Update()
