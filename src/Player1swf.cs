@@ -28,13 +28,11 @@ public class Player1swf : MonoBehaviour
 
     public Player1swf()
     {
-        float defaultMovePower = 7f;
-        float defaultCameraOffset = 200f;
-        this.grid = 0x3a;
-        this.gravity = 0x7d0;
+        this.grid = 58;
+        this.gravity = 2000;
         this.jumpPower = 750;
-        this.movePower = (int) defaultMovePower;
-        this.cameraPlayerPX = (int) defaultCameraOffset;
+        this.movePower = 7;
+        this.cameraPlayerPX = 200;
         this.jumpCount = 4;
         this.safeCloud = 3;
         this.frameCount = new Dictionary<string, int>();
@@ -56,7 +54,7 @@ public class Player1swf : MonoBehaviour
         if (this.frameCount["Enemy1"] < 0)
         {
             this.frameCount["Enemy1"] = UnityEngine.Random.Range(100, 200);
-            this.prid = (GameObject) UnityEngine.Object.Instantiate(UnityEngine.Resources.Load("Enemy/Bard"), new Vector3(base.transform.position.x + UnityEngine.Random.Range(0x3e8, 0x4b0), UnityEngine.Random.Range(100, 400), 0f), Quaternion.Euler(0f, 0f, 0f));
+            this.prid = (GameObject) UnityEngine.Object.Instantiate(UnityEngine.Resources.Load("Enemy/Bard"), new Vector3(base.transform.position.x + UnityEngine.Random.Range(1000, 1200), UnityEngine.Random.Range(100, 400), 0f), Quaternion.Euler(0f, 0f, 0f));
             this.prid.name = "Enemy1";
         }
     }
@@ -80,20 +78,20 @@ public class Player1swf : MonoBehaviour
                     // Each piece is centred half its width past the current end point, then the
                     // end point advances by that width, so pieces sit edge to edge: a 50-wide end
                     // piece at end x = 0 is centred at 25 and moves the end to 50.
-                    this.prid = (GameObject) UnityEngine.Object.Instantiate(UnityEngine.Resources.Load("Floor/KumoLeft"), new Vector3((Dconf.terrainEndPoint.x + 50f) - 25f, (float) cloudY, 0f), Quaternion.Euler(0f, 0f, 180f));
-                    this.prid.transform.localScale = new Vector3(50f, (float) this.grid, (float) this.grid);
+                    this.prid = (GameObject) UnityEngine.Object.Instantiate(UnityEngine.Resources.Load("Floor/KumoLeft"), new Vector3((Dconf.terrainEndPoint.x + 50f) - 25f, cloudY, 0f), Quaternion.Euler(0f, 0f, 180f));
+                    this.prid.transform.localScale = new Vector3(50f, this.grid, this.grid);
                     Dconf.terrainEndPoint.x = Dconf.terrainEndPoint.x + 50f;
                 }
                 else if (j == pieceCount)
                 {
-                    this.prid = (GameObject) UnityEngine.Object.Instantiate(UnityEngine.Resources.Load("Floor/KumoRight"), new Vector3((Dconf.terrainEndPoint.x + 50f) - 25f, (float) cloudY, 0f), Quaternion.Euler(0f, 0f, 180f));
-                    this.prid.transform.localScale = new Vector3(50f, (float) this.grid, (float) this.grid);
+                    this.prid = (GameObject) UnityEngine.Object.Instantiate(UnityEngine.Resources.Load("Floor/KumoRight"), new Vector3((Dconf.terrainEndPoint.x + 50f) - 25f, cloudY, 0f), Quaternion.Euler(0f, 0f, 180f));
+                    this.prid.transform.localScale = new Vector3(50f, this.grid, this.grid);
                     Dconf.terrainEndPoint.x = Dconf.terrainEndPoint.x + 50f;
                 }
                 else
                 {
-                    this.prid = (GameObject) UnityEngine.Object.Instantiate(UnityEngine.Resources.Load("Floor/KumoMid"), new Vector3((Dconf.terrainEndPoint.x + 40f) - 20f, (float) cloudY, 0f), Quaternion.Euler(0f, 0f, 180f));
-                    this.prid.transform.localScale = new Vector3(40f, (float) this.grid, (float) this.grid);
+                    this.prid = (GameObject) UnityEngine.Object.Instantiate(UnityEngine.Resources.Load("Floor/KumoMid"), new Vector3((Dconf.terrainEndPoint.x + 40f) - 20f, cloudY, 0f), Quaternion.Euler(0f, 0f, 180f));
+                    this.prid.transform.localScale = new Vector3(40f, this.grid, this.grid);
                     Dconf.terrainEndPoint.x = Dconf.terrainEndPoint.x + 40f;
                 }
                 this.prid.transform.parent = Dconf._Floor.transform;
@@ -101,7 +99,7 @@ public class Player1swf : MonoBehaviour
         }
         // Leaves a gap of four grid steps (4 * 58 = 232) after the starting clouds before
         // generated runs begin.
-        Dconf.terrainEndPoint.x = Dconf.terrainEndPoint.x + ((float) (4 * this.grid));
+        Dconf.terrainEndPoint.x = Dconf.terrainEndPoint.x + 4 * this.grid;
         // Zeroing the count makes every later call return at once, so the starting clouds are
         // built only once.
         this.safeCloud = 0;
@@ -111,8 +109,8 @@ public class Player1swf : MonoBehaviour
     {
         this.createBard();
         // Gravity is applied by hand as a constant downward acceleration each physics step.
-        base.rigidbody.AddForce(new Vector3(0f, (float) -this.gravity, 0f), ForceMode.Acceleration);
-        base.transform.Translate((float) this.movePower, 0f, 0f);
+        base.rigidbody.AddForce(new Vector3(0f, -this.gravity, 0f), ForceMode.Acceleration);
+        base.transform.Translate(this.movePower, 0f, 0f);
     }
 
     public virtual void Main()
@@ -159,28 +157,25 @@ public class Player1swf : MonoBehaviour
     public virtual void Update()
     {
         Dconf.ZDebugText.text = "|rx:" + base.rigidbody.velocity.x + "\n|ry:" + base.rigidbody.velocity.y;
-        float cameraX = base.transform.position.x + this.cameraPlayerPX;
         Vector3 cameraPosition = Camera.main.transform.position;
-        cameraPosition.x = cameraX;
+        cameraPosition.x = base.transform.position.x + this.cameraPlayerPX;
         Camera.main.transform.position = cameraPosition;
         // The camera follows the player's height only up to y = 100 and holds there above it.
         if (base.transform.position.y <= 100f)
         {
-            float cameraY = base.transform.position.y;
             Vector3 followPosition = Camera.main.transform.position;
-            followPosition.y = cameraY;
+            followPosition.y = base.transform.position.y;
             Camera.main.transform.position = followPosition;
         }
         else
         {
-            int cameraLimitY = 100;
             Vector3 limitedPosition = Camera.main.transform.position;
-            limitedPosition.y = (float) cameraLimitY;
+            limitedPosition.y = 100f;
             Camera.main.transform.position = limitedPosition;
         }
-        RaycastHit leftHit = new RaycastHit();
-        RaycastHit rightHit = new RaycastHit();
-        RaycastHit contactHit = new RaycastHit();
+        RaycastHit leftHit;
+        RaycastHit rightHit;
+        RaycastHit contactHit;
         // Floor heights are only sampled while not rising fast (vertical speed at most 100), so
         // the last value found is kept through a strong jump.
         if (base.rigidbody.velocity.y <= 100f)
@@ -215,9 +210,8 @@ public class Player1swf : MonoBehaviour
         // high fall speed.
         if (base.transform.position.y < (this.playerPYMin - 1f))
         {
-            float minY = this.playerPYMin - 1f;
             Vector3 playerPosition = base.transform.position;
-            playerPosition.y = minY;
+            playerPosition.y = this.playerPYMin - 1f;
             base.transform.position = playerPosition;
         }
         // Colliders found just below the feet are switched on so the player can land on them.
@@ -266,10 +260,10 @@ public class Player1swf : MonoBehaviour
         {
             // Range upper bounds are exclusive: 5..15 pieces, spacing 300..500, gap 2..5 grid
             // steps (116..290).
-            int pieceCount = UnityEngine.Random.Range(5, 0x10);
+            int pieceCount = UnityEngine.Random.Range(5, 16);
             int minHeight = 0;
             int maxHeight = 700;
-            int spacing = UnityEngine.Random.Range(300, 0x1f5);
+            int spacing = UnityEngine.Random.Range(300, 501);
             int gap = UnityEngine.Random.Range(2, 6) * this.grid;
             // The next run starts up to 2.5 grid steps above or below where the last one ended;
             // the clamp to 0..700 further down applies only to what the following run starts from,
@@ -280,20 +274,20 @@ public class Player1swf : MonoBehaviour
             {
                 if (piece == 1)
                 {
-                    this.prid = (GameObject) UnityEngine.Object.Instantiate(UnityEngine.Resources.Load("Floor/KumoLeft"), new Vector3((Dconf.terrainEndPoint.x + 50f) - 25f, (float) height, 0f), Quaternion.Euler(0f, 0f, 180f));
-                    this.prid.transform.localScale = new Vector3(50f, (float) this.grid, (float) this.grid);
+                    this.prid = (GameObject) UnityEngine.Object.Instantiate(UnityEngine.Resources.Load("Floor/KumoLeft"), new Vector3((Dconf.terrainEndPoint.x + 50f) - 25f, height, 0f), Quaternion.Euler(0f, 0f, 180f));
+                    this.prid.transform.localScale = new Vector3(50f, this.grid, this.grid);
                     Dconf.terrainEndPoint.x = Dconf.terrainEndPoint.x + 50f;
                 }
                 else if (piece == pieceCount)
                 {
-                    this.prid = (GameObject) UnityEngine.Object.Instantiate(UnityEngine.Resources.Load("Floor/KumoRight"), new Vector3((Dconf.terrainEndPoint.x + 50f) - 25f, (float) height, 0f), Quaternion.Euler(0f, 0f, 180f));
-                    this.prid.transform.localScale = new Vector3(50f, (float) this.grid, (float) this.grid);
+                    this.prid = (GameObject) UnityEngine.Object.Instantiate(UnityEngine.Resources.Load("Floor/KumoRight"), new Vector3((Dconf.terrainEndPoint.x + 50f) - 25f, height, 0f), Quaternion.Euler(0f, 0f, 180f));
+                    this.prid.transform.localScale = new Vector3(50f, this.grid, this.grid);
                     Dconf.terrainEndPoint.x = Dconf.terrainEndPoint.x + 50f;
                 }
                 else
                 {
-                    this.prid = (GameObject) UnityEngine.Object.Instantiate(UnityEngine.Resources.Load("Floor/KumoMid"), new Vector3((Dconf.terrainEndPoint.x + 40f) - 20f, (float) height, 0f), Quaternion.Euler(0f, 0f, 180f));
-                    this.prid.transform.localScale = new Vector3(40f, (float) this.grid, (float) this.grid);
+                    this.prid = (GameObject) UnityEngine.Object.Instantiate(UnityEngine.Resources.Load("Floor/KumoMid"), new Vector3((Dconf.terrainEndPoint.x + 40f) - 20f, height, 0f), Quaternion.Euler(0f, 0f, 180f));
+                    this.prid.transform.localScale = new Vector3(40f, this.grid, this.grid);
                     Dconf.terrainEndPoint.x = Dconf.terrainEndPoint.x + 40f;
                 }
                 this.prid.transform.parent = Dconf._Floor.transform;
@@ -323,7 +317,7 @@ public class Player1swf : MonoBehaviour
         if (Input.GetButtonDown("Fire1") && (this.jumpCount > 0))
         {
             AudioManager.AudioFX("Button2", 0.6f);
-            base.rigidbody.velocity = new Vector2(0f, (float) this.jumpPower);
+            base.rigidbody.velocity = new Vector2(0f, this.jumpPower);
             print("モーション切り替え:jump");
             Dconf.playerAction = "Jump";
             this.jumpCount--;
@@ -334,9 +328,8 @@ public class Player1swf : MonoBehaviour
         }
         // Horizontal speed is cleared every frame because forward motion comes from Translate in
         // FixedUpdate, not from physics.
-        int stopX = 0;
         Vector3 velocity = base.rigidbody.velocity;
-        velocity.x = stopX;
+        velocity.x = 0f;
         base.rigidbody.velocity = velocity;
         // A label ending in "_end" jumps back to the same label without that four-letter suffix,
         // so "jump_end" replays "jump".

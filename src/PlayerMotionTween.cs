@@ -25,18 +25,16 @@ public class PlayerMotionTween : MonoBehaviour
     {
         // The sprite is narrowed to 80% of its starting width only while the clip is on frames 12
         // to 18 inclusive, and restored otherwise.
-        if ((12 <= this.mc1.currentFrame) && (this.mc1.currentFrame <= 0x12))
+        if ((12 <= this.mc1.currentFrame) && (this.mc1.currentFrame <= 18))
         {
-            float shrunkX = this.originalScale.x * 0.8f;
             Vector3 localScale = base.transform.localScale;
-            localScale.x = shrunkX;
+            localScale.x = this.originalScale.x * 0.8f;
             base.transform.localScale = localScale;
         }
         else
         {
-            float x = this.originalScale.x;
             Vector3 restoredScale = base.transform.localScale;
-            restoredScale.x = x;
+            restoredScale.x = this.originalScale.x;
             base.transform.localScale = restoredScale;
         }
     }

@@ -38,9 +38,8 @@ public class TextureMove : MonoBehaviour
             {
                 this.offsetX += 1f;
             }
-            float offsetX = this.offsetX;
             Vector2 mainTextureOffset = base.renderer.material.mainTextureOffset;
-            mainTextureOffset.x = offsetX;
+            mainTextureOffset.x = this.offsetX;
             base.renderer.material.mainTextureOffset = mainTextureOffset;
         }
         if (this.changeOffset.y != 0f)
@@ -54,9 +53,8 @@ public class TextureMove : MonoBehaviour
             {
                 this.offsetY += 1f;
             }
-            float offsetY = this.offsetY;
             Vector2 verticalTextureOffset = base.renderer.material.mainTextureOffset;
-            verticalTextureOffset.y = offsetY;
+            verticalTextureOffset.y = this.offsetY;
             base.renderer.material.mainTextureOffset = verticalTextureOffset;
         }
     }
