@@ -25,7 +25,7 @@ public class EnemyA : MonoBehaviour
 		dx = (int) (transform.position.x);
 		
 		// 名前のパラメーター
-		param = name.ToString().Split('@');
+		param = name.Split('@');
 		
 		count = 0;
 		// The name must look like "EnemyA@count@speed", as built by Player.createEnemyA; a name

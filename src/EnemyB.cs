@@ -22,7 +22,7 @@ public class EnemyB : MonoBehaviour
 		dx = (int) (transform.position.x);
 		
 		// 名前のパラメーター
-		param = name.ToString().Split('@');
+		param = name.Split('@');
 		
 		count = 0;
 		// The name must look like "EnemyB@count@speed"; the count part offsets the phase, so the

@@ -44,7 +44,7 @@ public class Player : MonoBehaviour
 		Dconf.playerAction = "Default";
 		mc1 = (GameObject.Find("_Player/Swf").GetComponent(typeof(MovieClipBehaviour)) as MovieClipBehaviour).movieClip;
 		
-		originalScale = new Vector3(transform.localScale.x, transform.localScale.y, transform.localScale.z);
+		originalScale = transform.localScale;
 		
 		Init();
 	}
@@ -56,7 +56,7 @@ public class Player : MonoBehaviour
 		// The Earth is created only when none exists, so a restart does not add a second one.
 		if (!GameObject.Find("Earth")) createEarth();
 		
-		transform.position = new Vector3(0, (- 460), 0);
+		transform.position = new Vector3(0, -460, 0);
 		rigidbody.velocity = new Vector2(0, 0);
 		startMoveCounter = 15;
 		Dconf.playerAction = "Default";
@@ -77,11 +77,6 @@ public class Player : MonoBehaviour
 	// Update is called once per frame
 	public virtual void Update ()
 	{
-		
-		float x;
-		
-		float y;
-		
 		Vector3 pos;
 		
 		if (startMoveCounter > 0)
@@ -158,24 +153,21 @@ public class Player : MonoBehaviour
 				quakeTime--;
 				// A sine wobble of amplitude 15 and period 5 frames around x = 0, lasting for
 				// quakeTime frames.
-				x = Mathf.Sin(2 * Mathf.PI / 5 * quakeTime) * 15;
 				pos = transform.position;
-				pos.x = x;
+				pos.x = Mathf.Sin(2 * Mathf.PI / 5 * quakeTime) * 15;
 				transform.position = pos;
 			}
 			
 			
 			
 			//カメラ 追従 カメラが詰まるバグの回避
-			x = transform.position.x;
 			pos = Camera.main.transform.position;
-			pos.x = x;
+			pos.x = transform.position.x;
 			Camera.main.transform.position = pos;
 			
 			
-			x = transform.position.y;
 			pos = Camera.main.transform.position;
-			pos.y = x;
+			pos.y = transform.position.y;
 			Camera.main.transform.position = pos;
 			
 			//モンスターここまで
@@ -183,9 +175,8 @@ public class Player : MonoBehaviour
 			{
 				// The camera stops 220 above the monster, so the player keeps falling out of view
 				// while the monster stays on screen.
-				x = monsterPosY + 220;
 				pos = Camera.main.transform.position;
-				pos.y = x;
+				pos.y = monsterPosY + 220;
 				Camera.main.transform.position = pos;
 			}
 			
@@ -262,9 +253,8 @@ public class Player : MonoBehaviour
 		
 		if (transform.position.y > Camera.main.transform.position.y)
 		{
-			y = transform.position.y;
 			pos = Camera.main.transform.position;
-			pos.y = y;
+			pos.y = transform.position.y;
 			Camera.main.transform.position = pos;
 		}
 	}
@@ -275,7 +265,7 @@ public class Player : MonoBehaviour
 		{
 			// Gravity is applied by hand, and only while the score window is showing. Before that
 			// the player does not fall.
-			rigidbody.AddForce(new Vector3(0, (- gravity), 0), ForceMode.Acceleration);
+			rigidbody.AddForce(new Vector3(0, -gravity, 0), ForceMode.Acceleration);
 			
 		}
 	}
@@ -318,7 +308,7 @@ public class Player : MonoBehaviour
 	
 	public virtual void createEarth ()
 	{
-		prid = (GameObject) (GameObject.Instantiate(Resources.Load("Earth"), new Vector3(0, (- 150), 0), Quaternion.Euler(0, 0, 0)));
+		prid = (GameObject) GameObject.Instantiate(Resources.Load("Earth"), new Vector3(0, -150, 0), Quaternion.Euler(0, 0, 0));
 		prid.name = "Earth";
 	}
 	
@@ -326,7 +316,7 @@ public class Player : MonoBehaviour
 	{
 		monsterPosY = monsterY;
 		
-		prid = (GameObject) (GameObject.Instantiate(Resources.Load("Monster/Monster"), new Vector3(0, monsterY, 0), Quaternion.Euler(0, 0, 0)));
+		prid = (GameObject) GameObject.Instantiate(Resources.Load("Monster/Monster"), new Vector3(0, monsterY, 0), Quaternion.Euler(0, 0, 0));
 		
 		prid.name = "Monster";
 	}
@@ -338,20 +328,18 @@ public class Player : MonoBehaviour
 		//名前の属性のパラメーター
 		int count = Random.Range(0, 60);
 		int speed = Random.Range(45, 71);
-		prid = (GameObject) (GameObject.Instantiate(Resources.Load("Enemy/EnemyA"), new Vector3(-160, h, 0), Quaternion.Euler(0, 0, 0)));
+		prid = (GameObject) GameObject.Instantiate(Resources.Load("Enemy/EnemyA"), new Vector3(-160, h, 0), Quaternion.Euler(0, 0, 0));
 		// The left enemy has its x scale flipped; the enemy scripts read the sign of the scale to
 		// choose their side.
-		float x = - prid.transform.localScale.x;
-		
 		Vector3 s = prid.transform.localScale;
 		
-		s.x = x;
+		s.x = -s.x;
 		prid.transform.localScale = s;
 		
 		// Both enemies of a pair share count and speed through their names, so they move as mirror
 		// images.
 		prid.name = "EnemyA@" + count + "@" + speed;
-		prid = (GameObject) (GameObject.Instantiate(Resources.Load("Enemy/EnemyA"), new Vector3(160, h, 0), Quaternion.Euler(0, 0, 0)));
+		prid = (GameObject) GameObject.Instantiate(Resources.Load("Enemy/EnemyA"), new Vector3(160, h, 0), Quaternion.Euler(0, 0, 0));
 		prid.name = "EnemyA@" + count + "@" + speed;
 	}
 	
@@ -362,25 +350,23 @@ public class Player : MonoBehaviour
 		//名前の属性のパラメーター
 		int count = Random.Range(0, 60);
 		int speed = Random.Range(60, 120);
-		prid = (GameObject) (GameObject.Instantiate(Resources.Load("Enemy/EnemyB"), new Vector3(-160, h, 0), Quaternion.Euler(0, 0, 0)));
-		float x = - prid.transform.localScale.x;
-		
+		prid = (GameObject) GameObject.Instantiate(Resources.Load("Enemy/EnemyB"), new Vector3(-160, h, 0), Quaternion.Euler(0, 0, 0));
 		Vector3 s = prid.transform.localScale;
 		
-		s.x = x;
+		s.x = -s.x;
 		prid.transform.localScale = s;
 		
 		prid.name = "EnemyB@" + count + "@" + speed;
 		
 		
-		prid = (GameObject) (GameObject.Instantiate(Resources.Load("Enemy/EnemyB"), new Vector3(160, h, 0), Quaternion.Euler(0, 0, 0)));
+		prid = (GameObject) GameObject.Instantiate(Resources.Load("Enemy/EnemyB"), new Vector3(160, h, 0), Quaternion.Euler(0, 0, 0));
 		prid.name = "EnemyB@" + count + "@" + speed;
 	}
 	
 	public virtual void createScore ()
 	{
 		int h = (int) Dconf.terrainEndPoint.y;
-		prid = (GameObject) (GameObject.Instantiate(Resources.Load("Score/ScoreColl"), new Vector3(0, h, 0), Quaternion.Euler(0, 0, 0)));
+		prid = (GameObject) GameObject.Instantiate(Resources.Load("Score/ScoreColl"), new Vector3(0, h, 0), Quaternion.Euler(0, 0, 0));
 		prid.name = "ScoreColl";
 	}
 	

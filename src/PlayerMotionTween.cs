@@ -17,7 +17,7 @@ public class PlayerMotionTween : MonoBehaviour
     {
         this.mc1 = ((MovieClipBehaviour) GameObject.Find("_Player/Swf").GetComponent(typeof(MovieClipBehaviour))).movieClip;
         // The starting scale is stored once so that repeated shrinking never compounds.
-        this.originalScale = new Vector3(base.transform.localScale.x, base.transform.localScale.y, base.transform.localScale.z);
+        this.originalScale = base.transform.localScale;
         print("ScaleX:" + base.transform.localScale.x + "\nScaleY:" + base.transform.localScale.y + "\nScaleZ:" + base.transform.localScale.z);
     }
 
