@@ -22,7 +22,7 @@ public class Anchor : MonoBehaviour {
 	bool checkFlag = true;
 	
 	// Use this for initialization
-	public new virtual void Awake ()
+	public virtual void Awake ()
 	{
 		sw  = 	Screen.width;
 		sh 	= 	Screen.height;
@@ -42,7 +42,7 @@ public class Anchor : MonoBehaviour {
 	}
 	
 	// Update is called once per frame
-	public new virtual void Update () {
+	public virtual void Update () {
 		// checkFlag is never cleared here, so the anchor is recomputed every frame.
 		if(checkFlag){
 			ChangeAnchor();
@@ -52,7 +52,7 @@ public class Anchor : MonoBehaviour {
 	/// <summary>
 	/// Needs a camera tagged MainCamera; otherwise Camera.main is null and this throws.
 	/// </summary>
-	public new virtual void ChangeAnchor()
+	public virtual void ChangeAnchor()
 	{
 		// Compute the new position using Camera.main.transform.position as a reference.
 		position = Camera.main.transform.position;

@@ -22,7 +22,7 @@ public class AnchorNGUI : MonoBehaviour {
 	bool checkFlag = true;
 	
 	// Use this for initialization
-	public new virtual void Awake ()
+	public virtual void Awake ()
 	{
 		sw  = 	Screen.width;
 		sh 	= 	Screen.height;
@@ -42,7 +42,7 @@ public class AnchorNGUI : MonoBehaviour {
 	}
 	
 	// Update is called once per frame
-	public new virtual void Update () {
+	public virtual void Update () {
 		if(checkFlag){
 			// Cleared before the call, so the anchor is applied again only in the first Update
 			// after Awake; later screen changes are ignored.
@@ -55,7 +55,7 @@ public class AnchorNGUI : MonoBehaviour {
 	/// Writes localPosition, so the result is relative to the parent, while x and y come from the
 	/// main camera's world position. Needs a camera tagged MainCamera.
 	/// </summary>
-	public new virtual void ChangeAnchor()
+	public virtual void ChangeAnchor()
 	{
 		// Compute the new position using Camera.main.transform.position as a reference.
 		position = Camera.main.transform.position;
