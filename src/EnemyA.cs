@@ -91,8 +91,6 @@ public class EnemyA : MonoBehaviour
 			else if (count <= speed_moveNOW)
 			{
 				pos = transform.position;
-				// Destroys this object once the player's action becomes "GameOver", so it lives
-				// only through a run.
 				pos.x = dx;
 				transform.position = pos;
 			}
